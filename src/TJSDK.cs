@@ -20,7 +20,7 @@ public class TJSDK : MonoSingleton<TJSDK> {
 
     // Use this for initialization
     void Start () {
-        MonoSingleton<TjSdk>.Instance.Setup();
+        MonoSingleton<TJSDK>.Instance.Setup();
         Init();
 
         gameObject.AddComponent<TJLestoreAD>();
@@ -230,6 +230,8 @@ public class TJSDK : MonoSingleton<TJSDK> {
 
     public static void ShopPay(string moneyAmount, string productName)
     {
+        // The payment SDK answers through OnPayResult on this object.
+        new AndroidJavaClass("com.tj.sdk.TJPay").CallStatic("Pay", moneyAmount, productName);
     }
 
     /// <summary>

@@ -179,7 +179,7 @@ public class UISceneMgr : MonoBehaviour
         {
             if (btn == this.levelBtns[i])
             {
-                GlobalData.gameMode = GameModel.LEVEL;
+                GlobalData.gameMode = GameModel.ADVENTURE;
                 GlobalData.curLevel = i + 1;
                 Util.AlphaTo(this.Mask.gameObject, 0, 1, 1, new ObjAlphaTo.AlphaCompleteEvent(this.SwitchScene));
                 GameSoundMgr.Instance.PlayBtnSound();
