@@ -10,10 +10,12 @@ namespace com.tj.sdk
 
 		public void Init(string appId, string interstitialId, string videoId)
 		{
+			UnityEngine.Debug.Log("[lestore] init " + appId + ", " + interstitialId + ", " + videoId);
 		}
 
 		public void UpdateBannerPos(int pos)
 		{
+			UnityEngine.Debug.Log("[lestore] banner position " + pos);
 		}
 
 		public void ShowBanner(bool show)
