@@ -152,7 +152,7 @@ public static class Scenes
 		panels.reviveConfirmBtn = Button("reviveConfirmBtn", panels.revivePanel);
 		panels.reviveCloseBtn = Button("reviveCloseBtn", panels.revivePanel);
 		panels.reviveWatchAdBtn = Button("reviveWatchAdBtn", panels.revivePanel);
-		panels.noAdText = Text("noAdText", panels.revivePanel, "No ad now");
+		panels.noAdText = Text("noAdText", panels.transform, "No ad now");
 		panels.noAdText.color.a = 0f;
 		panels.overPanel = Make("overPanel", panels.transform, false).transform;
 		panels.endTitleText = Sprite("endTitleText", "levelText", panels.overPanel);
