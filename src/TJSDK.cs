@@ -5,7 +5,7 @@ using System;
 
 
 /// <summary>
-/// Start sets up TjSdk, runs Init, and then adds TJLestoreAD. That component's Start runs later, so
+/// Start sets up TJSDK, runs Init, and then adds TJLestoreAD. That component's Start runs later, so
 /// TJLestoreAD calls are only valid after it.
 /// </summary>
 public class TJSDK : MonoSingleton<TJSDK> {

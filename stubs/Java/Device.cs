@@ -52,14 +52,12 @@ namespace android.content.pm
 
 		public PackageInfo getPackageInfo(string packageName, int flags)
 		{
-			return new PackageInfo { packageName = packageName, signatures = (flags & GET_SIGNATURES) != 0 ? appSignatures : null };
+			return new PackageInfo { signatures = (flags & GET_SIGNATURES) != 0 ? appSignatures : null };
 		}
 	}
 
 	public class PackageInfo
 	{
-		public string packageName;
-
 		public Signature[] signatures;
 	}
 

@@ -48,11 +48,6 @@ namespace UnityEngine
 		{
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
-		}
 	}
 
 	public struct Color
