@@ -4,6 +4,11 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
+	private static T ItemPart<T>(string item, string part) where T : Component
+	{
+		return Get<Transform>(item).FindChild(part).GetComponent<T>();
+	}
+
 	[Fact]
 	public void OpeningTheMenuShowsTheHintOnceTheLanguageAndTheLocks()
 	{
@@ -86,10 +91,10 @@ public class MenuTests : GameTest
 		Open();
 		Run("tap shopBtn");
 		Assert.NotNull(Find("shopPanel"));
-		Assert.Equal("NotNeedBuy", Get<Transform>("shopItem1").FindChild("Unit").GetComponent<tk2dSprite>().spriteName);
-		Assert.Equal("HasBuy", Get<Transform>("shopItem2").FindChild("Unit").GetComponent<tk2dSprite>().spriteName);
-		Assert.Equal(string.Empty, Get<Transform>("shopItem2").FindChild("NumText").GetComponent<TextMesh>().text);
-		Assert.Equal("3", Get<Transform>("shopItem3").FindChild("NumText").GetComponent<TextMesh>().text);
+		Assert.Equal("NotNeedBuy", ItemPart<tk2dSprite>("shopItem1", "Unit").spriteName);
+		Assert.Equal("HasBuy", ItemPart<tk2dSprite>("shopItem2", "Unit").spriteName);
+		Assert.Equal(string.Empty, ItemPart<TextMesh>("shopItem2", "NumText").text);
+		Assert.Equal("3", ItemPart<TextMesh>("shopItem3", "NumText").text);
 		Run("tap shopItem1", "wait 0.1");
 		Assert.DoesNotContain("[pay]", log.ToString());
 		Assert.Null(Find("buyResultPanel"));
@@ -124,7 +129,7 @@ public class MenuTests : GameTest
 		Assert.Equal(2, GlobalData.unLockNum);
 		Assert.Equal(10, GlobalData.reviveTimes);
 		Assert.False(Get<Renderer>("levelLock2").enabled);
-		Assert.Equal("HasBuy", Get<Transform>("shopItem3").FindChild("Unit").GetComponent<tk2dSprite>().spriteName);
+		Assert.Equal("HasBuy", ItemPart<tk2dSprite>("shopItem3", "Unit").spriteName);
 
 		string restarted = RunExample("wait 1\ntap shopBtn\nscreen\n", "en_US.UTF-8");
 		Assert.Contains("免费复活次数: 10", restarted);
