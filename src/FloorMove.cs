@@ -36,7 +36,6 @@ public class FloorMove : MonoBehaviour
 	protected void Start()
 	{
 		hero = HeroCtrl.instance.transform;
-		hero = base.transform;
 		initPos = base.transform.position;
 		// The sign of moveSpeed holds the direction. It is negative for left, down and leftRight,
 		// so leftRight starts moving left.

@@ -250,5 +250,10 @@ public class GameSceneTests : GameTest
 		}
 		Assert.True(minX < 18.6f && move.position.x != 20f);
 		Assert.InRange(diagonal.transform.position.x, -1.6f, 1.6f);
+		GameObject far = new GameObject("FarFloor");
+		far.transform.position = new Vector3(500f, 0f, 0f);
+		far.AddComponent<FloorMove>();
+		Run("wait 0.1");
+		Assert.Equal(500f, far.transform.position.x);
 	}
 }
