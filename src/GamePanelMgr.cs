@@ -66,7 +66,6 @@ public class GamePanelMgr : MonoBehaviour
 		reviveCloseBtn.OnClickUIItem += BtnsClick;
 		reviveWatchAdBtn.OnClickUIItem += BtnsClick;
 		overRestartBtn.OnClickUIItem += BtnsClick;
-		overRestartBtn.OnClickUIItem += BtnsClick;
 		overShareBtn.OnClickUIItem += BtnsClick;
 		overBackAdBtn.OnClickUIItem += BtnsClick;
 		hintConfirmBtn.OnClick += CloseHintPanel;
@@ -81,7 +80,6 @@ public class GamePanelMgr : MonoBehaviour
 		reviveConfirmBtn.OnClickUIItem -= BtnsClick;
 		reviveCloseBtn.OnClickUIItem -= BtnsClick;
 		reviveWatchAdBtn.OnClickUIItem -= BtnsClick;
-		overRestartBtn.OnClickUIItem -= BtnsClick;
 		overRestartBtn.OnClickUIItem -= BtnsClick;
 		overShareBtn.OnClickUIItem -= BtnsClick;
 		overBackAdBtn.OnClickUIItem -= BtnsClick;

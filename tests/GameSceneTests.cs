@@ -190,7 +190,10 @@ public class GameSceneTests : GameTest
 		Assert.Equal("levelText_0", SpriteOf("endTitleText"));
 		Assert.Equal("12.35", Get<TextMesh>("overProgerssText").text);
 		GamePanelMgr panels = GamePanelMgr.instance;
-		Run("tap overRestartBtn", "wait 3.1");
+		int hides = log.ToString().Split("ShowBanner = False").Length;
+		Run("tap overRestartBtn");
+		Assert.Equal(hides + 1, log.ToString().Split("ShowBanner = False").Length);
+		Run("wait 3.1");
 		Assert.True(panels == null);
 		Assert.NotNull(Find("Panels"));
 	}
