@@ -84,6 +84,7 @@ public class ApplovinAds : BaseAds<ApplovinAds>
 				if(finishtodo != null){
 						finishtodo();
 					}
+					finishtodo = null;
 						loadVideo();
 		}
 		

@@ -84,6 +84,7 @@ public class VungleAds : BaseAds<VungleAds>{
             if (finishtodo != null){ 
 					finishtodo();
 				}
+				finishtodo = null;
 			
 		}
 		
