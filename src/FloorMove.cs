@@ -42,12 +42,12 @@ public class FloorMove : MonoBehaviour
 		moveSpeed = Mathf.Abs(moveSpeed);
 		if (moveDirction == MoveDirection.leftRight || moveDirction == MoveDirection.left || moveDirction == MoveDirection.down)
 		{
-			moveSpeed = 0f - Mathf.Abs(moveSpeed);
+			moveSpeed = -Mathf.Abs(moveSpeed);
 		}
 		if (moveDirction == MoveDirection.leftUp_RightDown)
 		{
 			// leftUp_RightDown starts moving right and down.
-			moveSpeedY = 0f - Mathf.Abs(moveSpeedY);
+			moveSpeedY = -Mathf.Abs(moveSpeedY);
 		}
 	}
 
@@ -80,7 +80,7 @@ public class FloorMove : MonoBehaviour
 				}
 				if (base.transform.position.x - moveDictanceLimit / 2f > initPos.x)
 				{
-					moveSpeed = 0f - Mathf.Abs(moveSpeed);
+					moveSpeed = -Mathf.Abs(moveSpeed);
 				}
 			}
 			base.transform.Translate(Vector3.right * moveSpeed * Time.deltaTime, space);
@@ -96,7 +96,7 @@ public class FloorMove : MonoBehaviour
 				}
 				if (base.transform.position.y - moveDictanceLimit / 2f > initPos.y)
 				{
-					moveSpeed = 0f - Mathf.Abs(moveSpeed);
+					moveSpeed = -Mathf.Abs(moveSpeed);
 				}
 			}
 			base.transform.Translate(Vector3.up * moveSpeed * Time.deltaTime, space);
@@ -116,15 +116,15 @@ public class FloorMove : MonoBehaviour
 			}
 			else if (moveDirction == MoveDirection.leftUp_RightDown)
 			{
-				moveSpeedY = 0f - Mathf.Abs(moveSpeedY);
+				moveSpeedY = -Mathf.Abs(moveSpeedY);
 			}
 		}
 		if (base.transform.position.x - moveDictanceLimit / 2f > initPos.x)
 		{
-			moveSpeed = 0f - Mathf.Abs(moveSpeed);
+			moveSpeed = -Mathf.Abs(moveSpeed);
 			if (moveDirction == MoveDirection.leftDown_RightUp)
 			{
-				moveSpeedY = 0f - Mathf.Abs(moveSpeedY);
+				moveSpeedY = -Mathf.Abs(moveSpeedY);
 			}
 			else if (moveDirction == MoveDirection.leftUp_RightDown)
 			{
