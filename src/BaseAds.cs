@@ -45,8 +45,7 @@ public abstract class BaseAds<T> where T : new()
 		{
 			//如果不是值类型直接就是false
 			//默认没有类型安全的方式检测类型是否为引用类型，T object = null;  是不安全的，值为0不一定为null
-			T tmpT = default(T);
-			if(tmpT != null){
+			if(default(T) != null){
 				instance =default(T);
 			}else{
 				instance =new T();

@@ -145,7 +145,7 @@ public class ShopMgr : MonoBehaviour
 
     IEnumerator WaitFor()
     {
-        yield return new WaitForSeconds((int)UnityEngine.Random.Range(2, 8));
+        yield return new WaitForSeconds(UnityEngine.Random.Range(2, 8));
         ShopMgr.PayCallBack(UnityEngine.Random.Range(0, 2));
     }
     /// <summary>

@@ -181,7 +181,7 @@ public class UISceneMgr : MonoBehaviour
             {
                 GlobalData.gameMode = GameModel.ADVENTURE;
                 GlobalData.curLevel = i + 1;
-                Util.AlphaTo(this.Mask.gameObject, 0, 1, 1, new ObjAlphaTo.AlphaCompleteEvent(this.SwitchScene));
+                Util.AlphaTo(this.Mask.gameObject, 0, 1, 1, this.SwitchScene);
                 GameSoundMgr.Instance.PlayBtnSound();
                 btn.enabled = false;
                 break;
@@ -192,7 +192,7 @@ public class UISceneMgr : MonoBehaviour
     private void EndlessBtnClick()
     {
         GlobalData.gameMode = GameModel.ENDLESS;
-        Util.AlphaTo(this.Mask.gameObject, 0, 1, 1, new ObjAlphaTo.AlphaCompleteEvent(this.SwitchScene));
+        Util.AlphaTo(this.Mask.gameObject, 0, 1, 1, this.SwitchScene);
         GameSoundMgr.Instance.PlayBtnSound();
         this.endlessBtn.enabled = false;
     }
