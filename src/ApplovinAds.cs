@@ -66,7 +66,7 @@ public class ApplovinAds : BaseAds<ApplovinAds>
 			if(ev.Contains("REWARDAPPROVEDINFO")){
 			string[] strs = ev.Split('|');
 			double amount =double.Parse(strs[1]);
-			string revewormd = strs[2];
+			string currency = strs[2];
 			UnityEngine.Debug.Log("DALBETO  applovin视频开始播放  ");
 		}else if(ev.Contains("LOADEDREWARDED")){
 			UnityEngine.Debug.Log("YXCload applovin reward video success");

@@ -274,13 +274,13 @@ public class GamePanelMgr : MonoBehaviour
 		else if (btn == reviveWatchAdBtn)
 		{
 			Debug.Log("reviveWatchAdBtn BtnClick");
-			CallBackInfo infor = new CallBackInfo();
-			infor.Add(TJLestoreAD.AdType.关闭插屏.ToString(), delegate
+			CallBackInfo cbi = new CallBackInfo();
+			cbi.Add(TJLestoreAD.AdType.关闭插屏.ToString(), delegate
 			{
 				watchAdsTimes++;
 				WatchADOver();
 			});
-			infor.Add(TJLestoreAD.AdType.插屏请求失败.ToString(), delegate
+			cbi.Add(TJLestoreAD.AdType.插屏请求失败.ToString(), delegate
 			{
 				Debug.Log("插屏请求失败");
 				Debug.Log("ssd");
@@ -290,7 +290,7 @@ public class GamePanelMgr : MonoBehaviour
 				Util.DoTweenKill(noAdText.gameObject);
 				Util.AlphaTo(noAdText.gameObject, 1f, 1f, 1f, HideNoAdText);
 			});
-			TJSDK.ShowInsert(infor);
+			TJSDK.ShowInsert(cbi);
 		}
 		else if (btn == overRestartBtn)
 		{

@@ -69,7 +69,7 @@ public class VungleAds : BaseAds<VungleAds>{
 		if(ev.Contains("REWARDAPPROVEDINFO")){
 			string[] strs = ev.Split('|');
 			double amount =double.Parse(strs[1]);
-			string revewormd = strs[2];
+			string currency = strs[2];
 
 			UnityEngine.Debug.Log("DALBETO complete Vungle video");
 		}else if(ev.Contains("LOADEDREWARDED")){
