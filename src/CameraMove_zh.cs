@@ -28,7 +28,7 @@ public class CameraMove_zh : MonoSingleton<CameraMove_zh>
 
 	public Vector3 CameraOffset = new Vector3(3.5f, 0f, -10f);
 
-	public Vector3 CenterOffset = new Vector3(0f, 0f, 0f);
+	public Vector3 CenterOffset = Vector3.zero;
 
 	private Vector3 cameraVelocity = Vector3.zero;
 

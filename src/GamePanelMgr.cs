@@ -286,7 +286,7 @@ public class GamePanelMgr : MonoBehaviour
 				Debug.Log("ssd");
 				// Shows the no-ad text fully opaque and kills any running tween. It stays for one
 				// second, then HideNoAdText fades it out.
-				noAdText.color = new Color(0f, 0f, 0f, 1f);
+				noAdText.color = Color.black;
 				Util.DoTweenKill(noAdText.gameObject);
 				Util.AlphaTo(noAdText.gameObject, 1f, 1f, 1f, HideNoAdText);
 			});

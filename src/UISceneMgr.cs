@@ -40,7 +40,7 @@ public class UISceneMgr : MonoBehaviour
     void Awake()
     {
         instance = this;
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.runInBackground = true;
         this.Mask.gameObject.SetActive(true);
         GlobalData.unLockNum = PlayerPrefs.GetInt("UnLockNum", 1);

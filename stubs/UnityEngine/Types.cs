@@ -69,6 +69,11 @@ namespace UnityEngine
 		{
 			get { return new Color(1f, 1f, 1f, 1f); }
 		}
+
+		public static Color black
+		{
+			get { return new Color(0f, 0f, 0f, 1f); }
+		}
 	}
 
 	public static class Mathf
@@ -204,6 +209,11 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int sleepTimeout;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
 	}
 
 	public static class Physics
